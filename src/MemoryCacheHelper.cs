@@ -2,7 +2,7 @@
  * Wraps an injected IMemoryCache so that callers store values with either a per-call lifetime in
  * minutes or a shared default lifetime, and read them back as a reference type or as text. The
  * entry options for the default lifetime are built once in the constructor and reused by every
- * later default Set.
+ * later default Set; that lifetime counts from each Set.
  */
 using System;
 using Microsoft.Extensions.Caching.Memory;
@@ -24,10 +24,8 @@ public class MemoryCacheHelper : IMemoryCacheHelper
     public MemoryCacheHelper(IMemoryCache memoryCache)
     {
         _memoryCache = memoryCache;
-        // The absolute deadline is computed once here, so every default entry expires at this same
-        // instant, not a year after its own Set.
         _options = new MemoryCacheEntryOptions()
-        .SetAbsoluteExpiration(DateTimeOffset.Now.AddYears(1))//设置硬期效
+        .SetAbsoluteExpiration(TimeSpan.FromDays(365))//设置硬期效
         .SetPriority(CacheItemPriority.Normal);
     }
 

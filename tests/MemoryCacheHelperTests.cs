@@ -39,6 +39,16 @@ public class MemoryCacheHelperTests
     }
 
     [Fact]
+    public void DefaultLifetimeIsAYearFromEachSet()
+    {
+        _clock.UtcNow = _clock.UtcNow.AddMonths(13);
+        _helper.Set("a", "x");
+        Assert.Equal("x", _helper.GetString("a"));
+        _clock.UtcNow = _clock.UtcNow.AddYears(1).AddMinutes(1);
+        Assert.Null(_helper.GetString("a"));
+    }
+
+    [Fact]
     public void GetStringGivesTheTextOfAnyValue()
     {
         _helper.Set("n", 42);
